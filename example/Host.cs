@@ -46,11 +46,10 @@ public static class Host
     /// </summary>
     public static void Unload()
     {
-        foreach (Transform t in Object.FindObjectsOfType<Transform>(true))
-        {
-            if (t && t.gameObject.activeInHierarchy) t.gameObject.SendMessage("OnDisable");
-            if (t) Object.Destroy(t.gameObject);
-        }
+        GameObject[] all = Object.FindObjectsOfType<Transform>(true).Select(t => t.gameObject).ToArray();
+        Send(all, "OnDisable");
+        foreach (GameObject o in all)
+            if (o) Object.Destroy(o);
         started.Clear();
     }
 
