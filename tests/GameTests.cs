@@ -1,3 +1,4 @@
+using System.Linq;
 using BraroLia;
 using BraroLia.Localization;
 using UnityEngine;
@@ -42,9 +43,9 @@ public class GameTests : SceneTest
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(100, PlayerPrefs.GetInt("%MONEY%"));
         Assert.Equal(250, PlayerPrefs.GetInt("scores"));
-        Assert.Equal(3, PlayerPrefs.GetInt("levelStars1"));
-        Assert.All(Game.starsEnabled, star => Assert.True(star.activeSelf));
-        Assert.All(Game.starsDisabled, star => Assert.False(star.activeSelf));
+        Assert.Equal(2, PlayerPrefs.GetInt("levelStars1"));
+        Assert.Equal(new[] { true, true, false }, Game.starsEnabled.Select(star => star.activeSelf));
+        Assert.Equal(new[] { false, false, true }, Game.starsDisabled.Select(star => star.activeSelf));
         Assert.Equal(1, Logged("analytics: Win Level (value=1)"));
     }
 
@@ -53,13 +54,14 @@ public class GameTests : SceneTest
     {
         Play(3);
         LANRIDORVariables.Instance.SaveVariable("%MONEY%", 10);
-        PlayerPrefs.SetInt("levelStars3", 0);
+        PlayerPrefs.SetInt("levelStars3", 2);
         Game.scoresOnCurrentLevel = 40;
         Game.Win();
 
         Assert.Equal(10 + 40 + 3 * 20, PlayerPrefs.GetInt("%MONEY%"));
         Assert.Equal(40, PlayerPrefs.GetInt("scores"));
-        Assert.Equal(3, PlayerPrefs.GetInt("levelStars3"));
+        Assert.Equal(1, Game.starsEnabled.Count(star => star.activeSelf));
+        Assert.Equal(2, PlayerPrefs.GetInt("levelStars3"));
     }
 
     [Fact]

@@ -87,7 +87,6 @@ namespace BraroLia {
             } else {
                 stars = 1;
             }
-            stars = 3;
 
             // Level 1 always pays 100. Other levels add levelCurrent * 20, so level 5 with 40
             // points pays 40 + 100 = 140 into %MONEY%.
