@@ -128,9 +128,14 @@ public class MenuTests : SceneTest
         Assert.Equal(0.6f, Menu.soundSlider.value);
 
         Menu.soundSlider.value = 0.01f;
+        Menu.SaveSoundValue();
         Host.Frames(1);
         Assert.False(Menu.soundOn);
         Assert.Equal(0, PlayerPrefs.GetInt("soundOnOff"));
+        Menu.OnBtnSoundOnOff();
+        Host.Frames(1);
+        Assert.True(Menu.soundOn);
+        Assert.Equal(0.6f, Menu.soundSlider.value);
         Menu.soundSlider.value = 0.7f;
         Menu.SaveSoundValue();
         Host.Frames(1);
@@ -148,6 +153,14 @@ public class MenuTests : SceneTest
         Menu.OnBtnMusicOnOff();
         Assert.Equal(0.3f, Menu.musicSlider.value);
 
+        Menu.musicSlider.value = 0.01f;
+        Menu.SaveMusicValue();
+        Host.Frames(1);
+        Assert.False(Menu.musicOn);
+        Menu.OnBtnMusicOnOff();
+        Host.Frames(1);
+        Assert.True(Menu.musicOn);
+        Assert.Equal(0.3f, Menu.musicSlider.value);
         Menu.musicSlider.value = 0;
         Host.Frames(1);
         Assert.False(Menu.musicOn);

@@ -299,7 +299,7 @@ namespace BraroLia
                 PlayerPrefs.SetInt("soundOnOff", 0);
                 // The slider is saved before being zeroed, so the last volume is kept for the next
                 // switch-on.
-                PlayerPrefs.SetFloat("sound", soundSlider.value);
+                SaveSoundValue();
                 soundOn = false;
                 imageSoundButton.sprite = soundDisabled;
                 soundSlider.value = 0.0f;
@@ -318,7 +318,7 @@ namespace BraroLia
             else
             {
                 PlayerPrefs.SetInt("musicOnOff", 0);
-                PlayerPrefs.SetFloat("music", musicSlider.value);
+                SaveMusicValue();
                 musicOn = false;
                 imageMusicButton.sprite = musicDisabled;
                 musicSlider.value = 0.0f;
@@ -372,12 +372,15 @@ namespace BraroLia
 
         public void SaveSoundValue()
         {
-            PlayerPrefs.SetFloat("sound", soundSlider.value);
+            // A value below 0.05 is not kept as the volume, as Update would switch it off again.
+            if (soundSlider.value >= 0.05f)
+                PlayerPrefs.SetFloat("sound", soundSlider.value);
         }
 
         public void SaveMusicValue()
         {
-            PlayerPrefs.SetFloat("music", musicSlider.value);
+            if (musicSlider.value >= 0.05f)
+                PlayerPrefs.SetFloat("music", musicSlider.value);
         }
 
         public void SaveSensitivityValue()
