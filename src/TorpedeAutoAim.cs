@@ -7,7 +7,7 @@ public class TorpedeAutoAim : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Ship"))
-            if(other.gameObject != torpeda.whoShotMe.gameObject)
+            if(!torpeda.whoShotMe || other.gameObject != torpeda.whoShotMe.gameObject)
                 torpeda.AimToTheShip(other.transform);
     }
 }
