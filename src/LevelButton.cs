@@ -34,9 +34,7 @@ public class LevelButton : MonoBehaviour
         Debug.Log("<color=yellow><b><i>Уровень " + levelNumber + " загружен</i></b></color>");
 
         // GetInt returns 0 when the key is missing, so the first selection stores 1.
-        int temp = PlayerPrefs.GetInt("countSelectLevel");
-        temp++;
-        PlayerPrefs.SetInt("countSelectLevel", temp);
+        PlayerPrefs.SetInt("countSelectLevel", PlayerPrefs.GetInt("countSelectLevel") + 1);
 
         LANRIDORFlurry.Instance.pSetEventStr("Start Level " + levelNumber);
 
@@ -79,7 +77,7 @@ public class LevelButton : MonoBehaviour
         }
         else
         {
-            locker.GetComponent<Image>().enabled = false;
+            locker.enabled = false;
 
             needInfo.SetActive(false);
             buyLevel.SetActive(false);

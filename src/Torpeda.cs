@@ -51,8 +51,8 @@ public class Torpeda : MonoBehaviour
 
     public void AimToTheShip(Transform other)
     {
-        forward = ((other.transform.position - transform.position).normalized) * forward.magnitude;
-        targetRotation = Quaternion.LookRotation(other.transform.position - transform.position);
+        forward = (other.position - transform.position).normalized * forward.magnitude;
+        targetRotation = Quaternion.LookRotation(other.position - transform.position);
     }
 
     private void OnTriggerEnter(Collider other)
@@ -91,7 +91,7 @@ public class Torpeda : MonoBehaviour
     {
         // The integer Random.Range excludes the maximum, so possibleExplosions must not be empty.
         int randomExplosion = Random.Range(0, possibleExplosions.Length);
-        GameObject explosion = Instantiate(possibleExplosions[randomExplosion], transform.position, Quaternion.identity);
+        Instantiate(possibleExplosions[randomExplosion], transform.position, Quaternion.identity);
 
         if (airParticles)
         {

@@ -43,7 +43,7 @@ namespace BraroLia {
         }
 
         public void ButtonNextLevel() {
-            Debug.Log("<color=yellow><b>" + "Уровень " + (PlayerPrefs.GetInt("levelCurrent") + 1) + " загружен</b></color>");
+            Debug.Log("<color=yellow><b>Уровень " + (PlayerPrefs.GetInt("levelCurrent") + 1) + " загружен</b></color>");
 			Time.timeScale = 1;
             // At levelMax the counter stays put, so the same level reloads.
             if (PlayerPrefs.GetInt("levelCurrent") < PlayerPrefs.GetInt("levelMax")) {

@@ -177,7 +177,7 @@ namespace BraroLia
                     // A level with at least one star unlocks the next one by raising it from -1 to
                     // 0; the last level has no next key. The loop climbs upward, so an unlock only
                     // follows earned stars and never cascades through 0-star levels.
-                    if (PlayerPrefs.GetInt("levelStars" + i) > 0 && i != (PlayerPrefs.GetInt("levelMax")))
+                    if (PlayerPrefs.GetInt("levelStars" + i) > 0 && i != PlayerPrefs.GetInt("levelMax"))
                     {
                         if (PlayerPrefs.GetInt("levelStars" + (i + 1)) == -1)
                         {
@@ -197,7 +197,7 @@ namespace BraroLia
 
                 for (int i = 2; i <= levelMax; i++)
                 {                    
-                    GameObject newLevel = Instantiate(levelButton) as GameObject;
+                    GameObject newLevel = Instantiate(levelButton);
                     newLevel.transform.SetParent(panelLevels.transform);
                     newLevel.name = "btnLevel" + i;
                     newLevel.GetComponent<LevelButton>().levelNumber = i;
@@ -437,8 +437,7 @@ namespace BraroLia
 
         public void CHEAT_MONEY()
         {
-            int tempMoney = LANRIDORVariables.Instance.GetInt("%MONEY%");
-            LANRIDORVariables.Instance.SaveVariable("%MONEY%", tempMoney + 3000);
+            LANRIDORVariables.Instance.SaveVariable("%MONEY%", LANRIDORVariables.Instance.GetInt("%MONEY%") + 3000);
         }
     }
 }

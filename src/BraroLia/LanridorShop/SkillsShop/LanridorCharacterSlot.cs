@@ -23,7 +23,7 @@ namespace BraroLia.LanridorShop.SkillsShop {
             this.character = characterBalance;
             this.titleText.textKey = character.name;
             this.costText.textKey = character.varCost;
-            this.isBought = (PlayerPrefs.GetInt(character.varHasCharacter) == 0 ? false : true);
+            this.isBought = PlayerPrefs.GetInt(character.varHasCharacter) != 0;
             this.buttonBuyItem.SetActive(!isBought);
         }
 
