@@ -399,9 +399,9 @@ namespace BraroLia
         {
             controlType = n;
 
-            foreach(Image sprite in controlTypeImage)
+            foreach(Image image in controlTypeImage)
             {
-                sprite.color = new Color (1, 1, 1, 0.25f);
+                image.color = new Color (1, 1, 1, 0.25f);
             }
 
             controlTypeImage[controlType].color = new Color(1, 1, 1, 1);
