@@ -1,7 +1,3 @@
-using UnityEngine;
-using UnityEngine.UI;
-using BraroLia.Localization;
-
 namespace BraroLia
 {
     public enum TextStyleType
