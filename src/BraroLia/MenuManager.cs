@@ -205,7 +205,7 @@ namespace BraroLia
                     newLevel.GetComponent<LevelButton>().title.textKey = "LEVEL" + i;
                     // SetParent keeps the world transform by default, which can change the clone's
                     // local scale, so it is reset to 1.
-                    newLevel.transform.localScale = new Vector3(1, 1, 1);
+                    newLevel.transform.localScale = Vector3.one;
                     levelButtons[i - 1] = newLevel.GetComponent<LevelButton>();
                     
                 }
