@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's UI, SceneManagement and EventSystems modules: widgets keep their
 // values, a scene load is written to the log and kept for the host, which builds that scene.
-using UnityEngine;
 
 namespace UnityEngine.UI
 {
